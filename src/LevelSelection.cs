@@ -100,6 +100,20 @@ public class LevelSelection : MonoBehaviour
 		} else {
 			Levels [7].transform.GetChild (1).gameObject.SetActive (true);
 		}	
+
+		if (PlayerPrefs.GetInt ("LevelLock9") == 1) {
+			Levels [8].gameObject.SetActive (true);
+			Levels [8].transform.GetChild (1).gameObject.SetActive (false);
+		} else {
+			Levels [8].transform.GetChild (1).gameObject.SetActive (true);
+		}	
+
+		if (PlayerPrefs.GetInt ("LevelLock10") == 1) {
+			Levels [9].gameObject.SetActive (true);
+			Levels [9].transform.GetChild (1).gameObject.SetActive (false);
+		} else {
+			Levels [9].transform.GetChild (1).gameObject.SetActive (true);
+		}
 	}
 	
 	// Update is called once per frame
@@ -110,8 +124,8 @@ public class LevelSelection : MonoBehaviour
 
         PlayerPrefs.SetInt("HighScore",PlayerPrefs.GetInt("HighScore"));
 
-		// Refreshed every frame so a purchase shows at once. This covers slots 1 to 9, while Start
-		// covers only 1 to 7, so Levels must hold at least 10 entries.
+		// Refreshed every frame so a purchase shows at once. Like Start, this covers slots 1 to 9,
+		// so Levels must hold at least 10 entries.
 		if (PlayerPrefs.GetInt ("LevelLock2") == 1) {
 			Levels [1].gameObject.SetActive (true);
 			// Child 1 of each level button is its lock overlay. Its order under the button must
